@@ -48,7 +48,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
 
             // ConfigModels is passed by reference at load, so edits in the control act on the same
             // list the caller supplied.
-            base.Controls.Add(new UcItemsConfig() { Dock =DockStyle.Fill,ConfigModels = ConfigModels});
+            base.Controls.Add(new UserControls.Alarms.UcItemsConfig() { Dock =DockStyle.Fill,ConfigModels = ConfigModels});
             // Applies the current language now; later changes come through the subscribed event.
             this.OnLanguageChanged(this, GlobalInternationalizationManager.Language.GetCurrentLanguage());
             // Removed again in OnFormClosed so the global event does not hold this form after it
