@@ -117,26 +117,8 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                 this.ShowMsg(string.Format(Resources.AlarmStatResources.StrMsgBox_ErrorInfo12, Path.GetFileName(databasePath)), Resources.AlarmStatResources.StrMsgBox_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            var types = _alarmManager.AlarmType_KeyValuePairList;
             var repository = _repositoryManager.LoadRepository(databasePath);
-            List<AlarmEntity> alarms = repository.Select<AlarmEntity>().ToList();
-            for (int i = 0; i < alarms.Count; i++)
-            {
-                AlarmEntity alarm = alarms[i];
-                string title = _alarmManager.GetLocalString("UcAlarmEdit", $"Title{alarm.Id}", alarm.TitleCN);
-                string category = _alarmManager.GetLocalString("UcAlarmEdit", $"Category{alarm.Id}", alarm.Category);
-                _configModels.Add(new AlarmConfigEditModel()
-                {
-                    RowNum = i + 1,
-                    Type = types.First(x => x.Value == alarm.Type).Key,
-                    PorgramNum = alarm.PorgramNum,
-                    SubIndex = alarm.SubIndex,
-                    AlarmId = alarm.AlarmId,
-                    TitleCN = title,
-                    TitleEN = alarm.TitleEN,
-                    Category = string.IsNullOrWhiteSpace(category) ? title : category
-                });
-            }
+            _configModels = UcItemsConfig.ToConfigModels(_alarmManager, repository.Select<AlarmEntity>().ToList());
             _logs = repository.Select<AlarmLogEntity>().ToList();
             RefreshReport();
         }

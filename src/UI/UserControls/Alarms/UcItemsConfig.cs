@@ -160,37 +160,46 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                         this.ShowMsg(string.Format(Resources.AlarmStatResources.StrMsgBox_ErrorInfo12, System.IO.Path.GetFileName(selectedFile)), Resources.AlarmStatResources.StrMsgBox_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    var types = _alarmManager.AlarmType_KeyValuePairList;
                     var freeSql = _repositoryManager.LoadRepository(selectedFile);
 
                     var alarms = freeSql.Select<AlarmEntity>().ToList();
-
-                    for (int i = 0; i < alarms.Count; i++)
-                    {
-                        AlarmEntity alarm = alarms[i];
-                        // Lookup keys are built from the row Id here, while the spreadsheet load
-                        // builds them from AlarmId.
-                        string title = _alarmManager.GetLocalString("UcAlarmEdit", $"Title{alarm.Id}", alarm.TitleCN);
-                        string category = _alarmManager.GetLocalString("UcAlarmEdit", $"Category{alarm.Id}", alarm.Category);
-                        // RowNum restarts at 1 in query order.
-                        _dataList.Add(new AlarmConfigEditModel()
-                        {
-                            RowNum = i + 1,
-                            Type = types.First(x => x.Value == alarm.Type).Key,
-                            PorgramNum = alarm.PorgramNum,
-                            SubIndex = alarm.SubIndex,
-                            AlarmId = alarm.AlarmId,
-                            TitleCN = title,
-                            TitleEN = alarm.TitleEN,
-                            Category = string.IsNullOrWhiteSpace(category) ? title : category
-                        });
-                    }
+                    ToConfigModels(_alarmManager, alarms).ForEach(_dataList.Add);
                 }
             }
             catch (Exception ex)
             {
                 this.ShowMsg(ex.Message, Resources.AlarmStatResources.StrMsgBox_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+        }
+
+        /// <summary>
+        /// The database's alarm items as configuration rows; the report builds its items the same way.
+        /// </summary>
+        internal static List<AlarmConfigEditModel> ToConfigModels(IAlarmManager alarmManager, List<AlarmEntity> alarms)
+        {
+            var types = alarmManager.AlarmType_KeyValuePairList;
+            List<AlarmConfigEditModel> models = new List<AlarmConfigEditModel>();
+            for (int i = 0; i < alarms.Count; i++)
+            {
+                AlarmEntity alarm = alarms[i];
+                // Lookup keys are built from the row Id here, while the spreadsheet load
+                // builds them from AlarmId.
+                string title = alarmManager.GetLocalString("UcAlarmEdit", $"Title{alarm.Id}", alarm.TitleCN);
+                string category = alarmManager.GetLocalString("UcAlarmEdit", $"Category{alarm.Id}", alarm.Category);
+                // RowNum restarts at 1 in query order.
+                models.Add(new AlarmConfigEditModel()
+                {
+                    RowNum = i + 1,
+                    Type = types.First(x => x.Value == alarm.Type).Key,
+                    PorgramNum = alarm.PorgramNum,
+                    SubIndex = alarm.SubIndex,
+                    AlarmId = alarm.AlarmId,
+                    TitleCN = title,
+                    TitleEN = alarm.TitleEN,
+                    Category = string.IsNullOrWhiteSpace(category) ? title : category
+                });
+            }
+            return models;
         }
         private async Task<bool> DoesAlarmLogTableExistAsync(string databasePath)
         {
