@@ -31,9 +31,9 @@ namespace Garretor.Dispenser.DataExchange
             if (string.IsNullOrEmpty(filePath))
                 throw new ArgumentException("filePath is required", "filePath");
             if (header == null)
-                throw new ArgumentNullException("information is required", "header");
+                throw new ArgumentNullException("header", "information is required");
             if (datas == null)
-                throw new ArgumentNullException("datas is required", "datas");
+                throw new ArgumentNullException("datas", "datas is required");
 
             IWorkbook workbook = new XSSFWorkbook();
             ISheet sheet = workbook.CreateSheet(AlarmStatResources.StrStatExcel_SheetName);
@@ -217,9 +217,9 @@ namespace Garretor.Dispenser.DataExchange
         public static void ExportAlarmLogStatisticsHorizontal(IWorkbook workbook, LogHeaderInformation logHeader, DataHeaderInformation dataHeader, List<AlarmLogDataBody> datas)
         {
             if (logHeader == null)
-                throw new ArgumentNullException("information is required", "logHeader");
+                throw new ArgumentNullException("logHeader", "information is required");
             if (datas == null)
-                throw new ArgumentNullException("datas is required", "datas");
+                throw new ArgumentNullException("datas", "datas is required");
 
             // Can be called several times on one workbook to add several sheets. Sheet names must
             // differ within the workbook.
@@ -402,9 +402,9 @@ namespace Garretor.Dispenser.DataExchange
         public static void ExportAlarmLogStatisticsVertical(IWorkbook workbook, LogHeaderInformation logHeader, DataHeaderInformation dataHeader, List<AlarmLogDataBody> datas)
         {
             if (logHeader == null)
-                throw new ArgumentNullException("information is required", "logHeader");
+                throw new ArgumentNullException("logHeader", "information is required");
             if (datas == null)
-                throw new ArgumentNullException("datas is required", "datas");
+                throw new ArgumentNullException("datas", "datas is required");
 
             ISheet sheet = workbook.CreateSheet(logHeader.SheetName);
 

@@ -147,11 +147,9 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
                     //绘制各个header的右侧的竖线，保证第一行所有header为一行显示
                     using (Pen gridLinePen = new Pen(DataGridView.GridColor))
                     {
-                        // The end point uses Height rather than Bottom, so the line's lower end
-                        // depends on where the cell sits vertically.
                         graphics.DrawLine(gridLinePen,
                                    new Point(cellBounds.X + cellBounds.Width - 1, cellBounds.Y - 1),
-                                   new Point(cellBounds.X + cellBounds.Width - 1, cellBounds.Height));
+                                   new Point(cellBounds.X + cellBounds.Width - 1, cellBounds.Bottom));
                     }
                 }
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value,

@@ -79,15 +79,15 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                     DataGridViewTextBoxColumnExt cur = OwningColumn as DataGridViewTextBoxColumnExt;
                     if (cur.HeaderExpandedColumns > 1)
                     {
-                        // Sums the widths of the visible columns from this one onward, stopping at
-                        // the last column. Spanning 3 columns of 80, 60 (hidden) and 100 gives
-                        // 180.
+                        // Sums the widths of the visible columns of this type from this one onward,
+                        // stopping at the last column. Spanning 3 columns of 80, 60 (hidden) and
+                        // 100 gives 180.
                         for (int i = cur.Index; i < cur.Index + cur.HeaderExpandedColumns; i++)
                         {
                             if (i < OwningColumn.DataGridView.Columns.Count)
                             {
                                 DataGridViewTextBoxColumnExt tempCol = OwningColumn.DataGridView.Columns[i] as DataGridViewTextBoxColumnExt;
-                                if (tempCol.Visible == false)
+                                if (tempCol == null || tempCol.Visible == false)
                                 {
                                     continue;
                                 }
@@ -150,7 +150,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                     //垂直banner
                     using (System.Drawing.Pen gridLinePen = new System.Drawing.Pen(DataGridView.GridColor))
                     {
-                        graphics.DrawLine(gridLinePen, new System.Drawing.Point(cellBounds.X + cellBounds.Width - 1, cellBounds.Y - 1), new System.Drawing.Point(cellBounds.X + cellBounds.Width - 1, cellBounds.Height));
+                        graphics.DrawLine(gridLinePen, new System.Drawing.Point(cellBounds.X + cellBounds.Width - 1, cellBounds.Y - 1), new System.Drawing.Point(cellBounds.X + cellBounds.Width - 1, cellBounds.Bottom));
                     }
                 }
             }
