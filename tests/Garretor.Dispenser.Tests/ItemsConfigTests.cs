@@ -1,10 +1,13 @@
+using Garretor.Dispenser.Alarms.Statistics.Resources;
 using Garretor.Dispenser.DataExchange;
 using Garretor.Dispenser.Entities.Alarms;
+using Garretor.Dispenser.Managers.Alarms;
 using Garretor.Dispenser.UI.Forms.Alarms;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -57,6 +60,39 @@ namespace Garretor.Dispenser.Tests
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal(new[] { "次级报警", "次级报警" }, form.ConfigModels.Select(x => x.Type));
                 Assert.Equal(new[] { "A1", "M1" }, form.ConfigModels.Select(x => x.AlarmId));
+            }
+        }
+
+        [Fact]
+        public void DisposedItemsDialogLeavesTheAlarmManager()
+        {
+            TestData.SetLanguage("zh_CN");
+            FieldInfo handlers = typeof(AlarmManager).GetField(nameof(AlarmManager.AlarmTypeChanged), BindingFlags.Instance | BindingFlags.NonPublic);
+            int before = ((Delegate)handlers.GetValue(TestData.Manager))?.GetInvocationList().Length ?? 0;
+            using (FrmItemsConfig form = new FrmItemsConfig() { ConfigModels = Models() })
+            {
+                form.Show();
+                Application.DoEvents();
+            }
+            Assert.Equal(before, ((Delegate)handlers.GetValue(TestData.Manager))?.GetInvocationList().Length ?? 0);
+        }
+
+        [Fact]
+        public void SaveConfigFailureIsShown()
+        {
+            TestData.SetLanguage("zh_CN");
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            using (Form form = new Form())
+            using (new FileStream(file, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                var control = new UI.Forms.Alarms.UcItemsConfig() { ConfigModels = Models() };
+                form.Controls.Add(control);
+                form.Show();
+                Application.DoEvents();
+
+                List<string> captions = TestData.ClickAccepting(TestData.Find<Button>(control, "SaveConfigButton"), file);
+
+                Assert.Equal(AlarmStatResources.StrMsgBox_Error, captions.Last());
             }
         }
     }

@@ -4,7 +4,9 @@ using Garretor.Dispenser.UI.Forms.Alarms;
 using NPOI.XSSF.UserModel;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -43,6 +45,29 @@ namespace Garretor.Dispenser.Tests
             finally
             {
                 TestData.SetLanguage("zh_CN");
+            }
+        }
+
+        [Fact]
+        public void ItemsControlFollowsTheChosenLanguageOverARegionalUiCulture()
+        {
+            TestData.SetLanguage("zh_CN");
+            CultureInfo uiCulture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
+            try
+            {
+                using (Form form = new Form())
+                {
+                    var control = new UI.Forms.Alarms.UcItemsConfig();
+                    form.Controls.Add(control);
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal("加载数据库", TestData.Find<Button>(control, "LoadDatabaseButton").Text);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
             }
         }
 

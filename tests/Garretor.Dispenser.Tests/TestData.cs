@@ -2,6 +2,7 @@ using Garretor.Dispenser;
 using Garretor.Dispenser.Managers.Alarms;
 using Garretor.Internationalization;
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -51,6 +52,32 @@ namespace Garretor.Dispenser.Tests
         }
 
         public static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+        /// <summary>
+        /// Clicks the button and answers each modal dialog it opens with the dialog's accept button,
+        /// after typing the file name into a file dialog; returns the dialogs' captions in order.
+        /// </summary>
+        public static List<string> ClickAccepting(Button button, string fileName)
+        {
+            var captions = new List<string>();
+            var answered = new HashSet<Form>();
+            using (var timer = new Timer() { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(x => x.Modal && answered.Add(x)).ToList())
+                    {
+                        captions.Add(dialog.Text);
+                        ComboBox name = dialog.Controls.OfType<ComboBox>().FirstOrDefault(x => x.Text.EndsWith(".xlsx"));
+                        if (name != null) name.Text = fileName;
+                        dialog.BeginInvoke(new Action(((Button)dialog.AcceptButton).PerformClick));
+                    }
+                };
+                timer.Start();
+                button.PerformClick();
+            }
+            return captions;
+        }
 
         /// <summary>
         /// Registers the AlarmManager as the start does, then sets the current language as the host

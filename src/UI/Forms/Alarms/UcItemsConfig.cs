@@ -34,6 +34,8 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
         public UcItemsConfig()
         {
             InitializeComponent();
+            // Lets the global language manager release this control once it is disposed.
+            Disposed += (x, y) => GlobalInternationalizationManager.Language.OnLanguageChanged -= Language_OnLanguageChanged;
         }
 
         private void SaveConfigButton_Click(object sender, EventArgs e)
@@ -47,7 +49,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
                     return;
                 }
                 List<AlarmConfigEditModel> toSaveAlarms = _dataList.ToList();
-                SaveFileDialog fileDialog = new SaveFileDialog();
+                using SaveFileDialog fileDialog = new SaveFileDialog();
                 fileDialog.FileName = $"Config-{DateTime.Now.ToString("yyyy-MM-dd")}.xlsx";
                 fileDialog.DefaultExt = "xlsx";
                 fileDialog.Filter = "excel(*.xlsx)|*.xlsx"; ;
@@ -62,8 +64,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
             catch (Exception ex)
             {
-                // Export failures only reach debug output; the user sees no message.
-                Debug.WriteLine("" + ex.Message + Environment.NewLine + ex.StackTrace);
+                this.ShowMsg(ex.Message, AlarmStatResources.StrMsgBox_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -109,7 +110,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
         {
             try
             {
-                OpenFileDialog fileDialog = new OpenFileDialog();
+                using OpenFileDialog fileDialog = new OpenFileDialog();
                 fileDialog.Filter = "db|*.db";
                 if (fileDialog.ShowDialog(this) == DialogResult.OK)
                 {
@@ -168,7 +169,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
         {
             try
             {
-                OpenFileDialog fileDialog = new OpenFileDialog();
+                using OpenFileDialog fileDialog = new OpenFileDialog();
                 fileDialog.Filter = "excel|*.xlsx";
                 if (fileDialog.ShowDialog(this) != DialogResult.OK)
                 {
@@ -257,17 +258,17 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
         }
         /// <summary>
-        /// Maps a language name to "en", "ja" or "zh". Anything unrecognised becomes "zh": "EN_us"
-        /// gives "en", "ja" gives "ja", "fr" gives "zh". A null argument throws.
+        /// Maps a language or culture name to "en", "ja" or "zh". Anything unrecognised becomes "zh":
+        /// "EN_us" and "en-US" give "en", "ja" gives "ja", "fr" gives "zh". A null argument throws.
         /// </summary>
         private string ToDesignLanguage(string setLanguage)
         {
             string lowCurLan = setLanguage.ToLower();
-            if (lowCurLan.StartsWith("en_") || lowCurLan == "en")
+            if (lowCurLan.StartsWith("en_") || lowCurLan.StartsWith("en-") || lowCurLan == "en")
             {
                 lowCurLan = "en";
             }
-            else if (lowCurLan.StartsWith("ja_") || lowCurLan == "ja")
+            else if (lowCurLan.StartsWith("ja_") || lowCurLan.StartsWith("ja-") || lowCurLan == "ja")
             {
                 lowCurLan = "ja";
             }

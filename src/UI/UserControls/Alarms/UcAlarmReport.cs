@@ -89,7 +89,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
         {
             try
             {
-                OpenFileDialog fileDialog = new OpenFileDialog();
+                using OpenFileDialog fileDialog = new OpenFileDialog();
                 fileDialog.Title = Resources.AlarmStatResources.StrOpenFileDialog_Title;
                 fileDialog.Filter = "db|*.db";
                 if (fileDialog.ShowDialog(this) == DialogResult.OK)
@@ -273,7 +273,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                     this.ShowMsg(Resources.AlarmStatResources.StrMsgBox_ErrorInfo11, Resources.AlarmStatResources.StrMsgBox_title, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                using SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.Title = Resources.AlarmStatResources.StrSaveFileDialog_Title;
                 saveFileDialog.FileName = $"{Resources.AlarmStatResources.StrStatExcel_ReportTitle}-{DateTime.Now:yyyy-MM-dd}.xlsx";
                 saveFileDialog.DefaultExt = "xlsx";

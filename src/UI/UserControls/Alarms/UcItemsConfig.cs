@@ -36,8 +36,8 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
         {
             InitializeComponent();
             _alarmManager = GlobalManager.Instance.GetManager<IAlarmManager>("AlarmManager");
-            // Removes the language handler added in Load, so the global manager stops holding this
-            // control after disposal.
+            // Removes the language and alarm-type handlers added in Load, so the global managers stop
+            // holding this control after disposal.
             Disposed += UserControl_Disposed;
         }
 
@@ -49,6 +49,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                 try
                 {
                     GlobalInternationalizationManager.Language.OnLanguageChanged -= OnLanguageChanged;
+                    _alarmManager.AlarmTypeChanged -= AlarmManager_AlarmTypeChanged;
                 }
                 catch
                 {
@@ -68,7 +69,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                     return;
                 }
                 List<AlarmConfigEditModel> list = _dataList.ToList();
-                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                using SaveFileDialog saveFileDialog = new SaveFileDialog();
                 saveFileDialog.Title = Resources.AlarmStatResources.StrSaveFileDialog_Title;
                 // The suggested name ends with the current date in yyyy-MM-dd form.
                 saveFileDialog.FileName = $"{Resources.AlarmStatResources.StrSaveFileDialog_FileName_AlmStatConfig}-{DateTime.Now:yyyy-MM-dd}.xlsx";
@@ -88,8 +89,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
             }
             catch (Exception ex)
             {
-                // Export failures only reach debug output; the user sees no message.
-                System.Diagnostics.Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
+                this.ShowMsg(ex.Message, Resources.AlarmStatResources.StrMsgBox_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -124,10 +124,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                     // Both display and value are the Key, so a bound Type must equal a Key string;
                     // any other value raises DataError.
                     ColType.ValueMember = "Key";
-                    _alarmManager.AlarmTypeChanged += (x, y) =>
-                    {
-                        ColType.DataSource = _alarmManager.AlarmType_KeyValuePairList;
-                    };
+                    _alarmManager.AlarmTypeChanged += AlarmManager_AlarmTypeChanged;
                     // Applies the current language once, then follows later changes.
                     OnLanguageChanged(this, GlobalInternationalizationManager.Language.GetCurrentLanguage());
                     GlobalInternationalizationManager.Language.OnLanguageChanged += OnLanguageChanged;
@@ -139,11 +136,16 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
             }
         }
 
+        private void AlarmManager_AlarmTypeChanged(object sender, EventArgs e)
+        {
+            ColType.DataSource = _alarmManager.AlarmType_KeyValuePairList;
+        }
+
         private async void LoadDatabaseButton_Click(object sender, EventArgs e)
         {
             try
             {
-                OpenFileDialog fileDialog = new OpenFileDialog();
+                using OpenFileDialog fileDialog = new OpenFileDialog();
                 fileDialog.Title = Resources.AlarmStatResources.StrOpenFileDialog_Title;
                 fileDialog.Filter = "db|*.db";
                 if (fileDialog.ShowDialog(this) == DialogResult.OK)
@@ -212,7 +214,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
         {
             try
             {
-                OpenFileDialog fileDialog = new OpenFileDialog();
+                using OpenFileDialog fileDialog = new OpenFileDialog();
                 fileDialog.Title = Resources.AlarmStatResources.StrOpenFileDialog_Title;
                 fileDialog.Filter = "excel|*.xlsx";
                 if (fileDialog.ShowDialog(this) == DialogResult.OK)
