@@ -52,7 +52,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
                 using SaveFileDialog fileDialog = new SaveFileDialog();
                 fileDialog.FileName = $"Config-{DateTime.Now.ToString("yyyy-MM-dd")}.xlsx";
                 fileDialog.DefaultExt = "xlsx";
-                fileDialog.Filter = "excel(*.xlsx)|*.xlsx"; ;
+                fileDialog.Filter = "excel(*.xlsx)|*.xlsx";
                 if (fileDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;
@@ -102,7 +102,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
             catch (Exception ex)
             {
-                Debug.WriteLine("" + ex.Message + Environment.NewLine + ex.StackTrace);
+                Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
             }
         }
 
@@ -141,7 +141,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
                         _dataList.Add(new AlarmConfigEditModel
                         {
                             RowNum = i + 1,
-                            Type = types.First(q => q.Value == (int)alarm.Type).Key,
+                            Type = types.First(q => q.Value == alarm.Type).Key,
                             PorgramNum = alarm.PorgramNum,
                             SubIndex = alarm.SubIndex,
                             AlarmId = alarm.AlarmId,
@@ -185,7 +185,6 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
                     this.ShowMsg(AlarmStatResources.StrMsgBox_ErrorInfo13, AlarmStatResources.StrMsgBox_Warn, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                IList<KeyValuePair<string, byte>> types = EnumExtension.ToNumDescList<AlmType, byte>();
                 foreach (AlarmConfigEditModel item in configs)
                 {
                     _dataList.Add(new AlarmConfigEditModel
@@ -220,7 +219,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
             catch (Exception ex)
             {
-                Debug.WriteLine("" + ex.Message + Environment.NewLine + ex.StackTrace);
+                Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
             }
         }
 
@@ -242,19 +241,19 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
             catch (Exception ex)
             {
-                Debug.WriteLine("" + ex.Message + Environment.NewLine + ex.StackTrace);
+                Debug.WriteLine(ex.Message + Environment.NewLine + ex.StackTrace);
             }
         }
         #region language
         private void LoadLanguage()
         {
-            string systemLannguage = ToDesignLanguage(Thread.CurrentThread.CurrentUICulture.Name);
-            string curLannguage = ToDesignLanguage(GlobalInternationalizationManager.Language.GetCurrentLanguage());
+            string systemLanguage = ToDesignLanguage(Thread.CurrentThread.CurrentUICulture.Name);
+            string curLanguage = ToDesignLanguage(GlobalInternationalizationManager.Language.GetCurrentLanguage());
             // Language is reapplied unless both the UI culture and the chosen language map to
             // "zh".
-            if (systemLannguage != curLannguage || curLannguage != "zh")
+            if (systemLanguage != curLanguage || curLanguage != "zh")
             {
-                Language_OnLanguageChanged(this, curLannguage);
+                Language_OnLanguageChanged(this, curLanguage);
             }
         }
         /// <summary>
@@ -296,7 +295,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
             catch (Exception ex)
             {
-                var msg = "" + ex.Message + Environment.NewLine + ex.StackTrace;
+                var msg = ex.Message + Environment.NewLine + ex.StackTrace;
                 Debug.WriteLine(msg);
             }
         }
