@@ -162,9 +162,9 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                         this.ShowMsg(string.Format(Resources.AlarmStatResources.StrMsgBox_ErrorInfo12, System.IO.Path.GetFileName(selectedFile)), Resources.AlarmStatResources.StrMsgBox_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    var freeSql = _repositoryManager.LoadRepository(selectedFile);
+                    var alarmRepository = _repositoryManager.LoadRepository(selectedFile);
 
-                    var alarms = freeSql.Select<AlarmEntity>().ToList();
+                    var alarms = alarmRepository.Select<AlarmEntity>().ToList();
                     ToConfigModels(_alarmManager, alarms).ForEach(_dataList.Add);
                 }
             }
@@ -206,8 +206,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
         private async Task<bool> DoesAlarmLogTableExistAsync(string databasePath)
         {
             // 使用异步方法确保操作是非阻塞的
-            var exists = await Task.Run(() => SqliteHelper.TableExists(databasePath, "AlarmEntity"));
-            return exists;
+            return await Task.Run(() => SqliteHelper.TableExists(databasePath, "AlarmEntity"));
         }
 
         private void LoadConfigButton_Click(object sender, EventArgs e)
