@@ -185,7 +185,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             this.Controls.Add(this.panel3);
             this.Controls.Add(this.panel1);
             this.Name = "UcItemsConfig";
-            this.Load += new System.EventHandler(this.UcAlarmEdit_Load);
+            this.Load += new System.EventHandler(this.UcItemsConfig_Load);
             ((System.ComponentModel.ISupportInitialize)(this.DgvMain)).EndInit();
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);

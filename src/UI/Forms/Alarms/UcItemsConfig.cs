@@ -68,7 +68,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
         }
 
-        private void UcAlarmEdit_Load(object sender, EventArgs e)
+        private void UcItemsConfig_Load(object sender, EventArgs e)
         {
             try
             {
@@ -118,7 +118,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
                     // leaves it empty.
                     _dataList.Clear();
                     string selectedFile = fileDialog.FileName;
-                    var tableExists = await DoesAlarmLogTableExistAsync(selectedFile);
+                    var tableExists = await DoesAlarmEntityTableExistAsync(selectedFile);
                     if (!tableExists)
                     {
                         this.ShowMsg(string.Format(AlarmStatResources.StrMsgBox_ErrorInfo12, Path.GetFileName(selectedFile)),
@@ -158,7 +158,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
             }
         }
 
-        private async Task<bool> DoesAlarmLogTableExistAsync(string databasePath)
+        private async Task<bool> DoesAlarmEntityTableExistAsync(string databasePath)
         {
             // The table name comes from the entity class name, so renaming AlarmEntity changes the
             // table checked. Task.Run keeps the file check off the UI thread.

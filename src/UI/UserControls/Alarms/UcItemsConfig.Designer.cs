@@ -183,7 +183,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
             this.Controls.Add(this.panel3);
             this.Controls.Add(this.panel1);
             this.Name = "UcItemsConfig";
-            this.Load += new System.EventHandler(this.UcAlarmEdit_Load);
+            this.Load += new System.EventHandler(this.UcItemsConfig_Load);
             ((System.ComponentModel.ISupportInitialize)(this.DgvMain)).EndInit();
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);

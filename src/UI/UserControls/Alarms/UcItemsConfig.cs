@@ -98,7 +98,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
         /// </summary>
         public List<AlarmConfigEditModel> ConfigModels { get; set; }
 
-        private void UcAlarmEdit_Load(object sender, EventArgs e)
+        private void UcItemsConfig_Load(object sender, EventArgs e)
         {
             try
             {
@@ -156,7 +156,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                     string selectedFile = fileDialog.FileName;
                     // The check runs on a worker thread. Awaiting resumes on the UI thread, so
                     // _dataList is filled there.
-                    bool tableExists = await DoesAlarmLogTableExistAsync(selectedFile);
+                    bool tableExists = await DoesAlarmEntityTableExistAsync(selectedFile);
                     if (!tableExists)
                     {
                         this.ShowMsg(string.Format(Resources.AlarmStatResources.StrMsgBox_ErrorInfo12, System.IO.Path.GetFileName(selectedFile)), Resources.AlarmStatResources.StrMsgBox_title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -203,7 +203,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
             }
             return models;
         }
-        private async Task<bool> DoesAlarmLogTableExistAsync(string databasePath)
+        private async Task<bool> DoesAlarmEntityTableExistAsync(string databasePath)
         {
             // 使用异步方法确保操作是非阻塞的
             return await Task.Run(() => SqliteHelper.TableExists(databasePath, "AlarmEntity"));
