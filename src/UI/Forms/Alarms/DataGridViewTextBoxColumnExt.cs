@@ -44,8 +44,7 @@ namespace Garretor.Dispenser.UI.Forms.Alarms
         {
             // Cloning through the copy constructor keeps the extended type when the grid copies
             // header cells.
-            DataGridViewColumnHeaderCellExt cell = new DataGridViewColumnHeaderCellExt(this);
-            return cell;
+            return new DataGridViewColumnHeaderCellExt(this);
         }
         protected override void Paint(System.Drawing.Graphics graphics,
                           System.Drawing.Rectangle clipBounds,

@@ -120,8 +120,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                         if (text != "")
                         {
                             ////计算文本对象在默认大小下的宽高
-                            System.Drawing.SizeF sizeText;
-                            sizeText = graphics.MeasureString(text, cellStyle.Font);
+                            System.Drawing.SizeF sizeText = graphics.MeasureString(text, cellStyle.Font);
 
                             ////计算文本的真实宽度
                             float fWidth = (width - sizeText.Width) / 2;
@@ -134,7 +133,7 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
                             using (System.Drawing.Brush foreColorBrush = new System.Drawing.SolidBrush(cellStyle.ForeColor))
                             {
                                 ////进行文本内容的绘制
-                                graphics.DrawString(text, cellStyle.Font, foreColorBrush, (float)(x + fWidth), (float)(y + fHeight), System.Drawing.StringFormat.GenericDefault);
+                                graphics.DrawString(text, cellStyle.Font, foreColorBrush, x + fWidth, y + fHeight, System.Drawing.StringFormat.GenericDefault);
                             }
                         }
                     }
@@ -161,7 +160,6 @@ namespace Garretor.Dispenser.UI.UserControls.Alarms
             // Still runs after a caught exception, so the header is painted in its full or
             // lower-half bounds.
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-            return;
         }
     }
 }
