@@ -170,8 +170,7 @@ namespace Garretor.Dispenser.DataExchange
         /// </summary>
         public static IWorkbook CreateWorkbook()
         {
-            IWorkbook wk = new XSSFWorkbook();
-            return wk;
+            return new XSSFWorkbook();
         }
 
         /// <summary>
@@ -368,9 +367,8 @@ namespace Garretor.Dispenser.DataExchange
                     cellContent.CellStyle = CreateCellStyle(workbook);
                     SetContent(cellContent, itemData.Count);
 
-                    ICellStyle cellStyle = CreateCellStyle(workbook);
                     ICell cellContent1 = rowOfData.CreateCell(1 + (j * 2) + 1);
-                    cellContent1.CellStyle = cellStyle;
+                    cellContent1.CellStyle = CreateCellStyle(workbook);
                     // A cost is written as text "d.hh:mm:ss", so the spreadsheet cannot sum it as
                     // a number.
                     SetContent(cellContent1, itemData.Cost);
@@ -594,9 +592,8 @@ namespace Garretor.Dispenser.DataExchange
                     cellContent.CellStyle = CreateCellStyle(workbook);
                     SetContent(cellContent, itemData.Count);
 
-                    ICellStyle cellStyle = CreateCellStyle(workbook);
                     ICell cellContent1 = rowData.CreateCell(1 + (j * 2) + 1);
-                    cellContent1.CellStyle = cellStyle;
+                    cellContent1.CellStyle = CreateCellStyle(workbook);
                     SetContent(cellContent1, itemData.Cost);
                 }
 
@@ -661,8 +658,7 @@ namespace Garretor.Dispenser.DataExchange
             {
                 // The whole days go before the dot. For example, 1 day 2 h 3 min 4 s gives
                 // "1.02:03:04". Milliseconds are dropped.
-                string content1 = string.Format("{0}.{1:D2}:{2:D2}:{3:D2}", (int)ts.TotalDays, ts.Hours, ts.Minutes, ts.Seconds);
-                cell.SetCellValue(content1);
+                cell.SetCellValue(string.Format("{0}.{1:D2}:{2:D2}:{3:D2}", (int)ts.TotalDays, ts.Hours, ts.Minutes, ts.Seconds));
             }
             else cell.SetCellValue(content?.ToString());
         }
@@ -690,36 +686,36 @@ namespace Garretor.Dispenser.DataExchange
         private static ICellStyle CreateColumnHeaderCellStyle(IWorkbook workbook)
         {
             // Builds on the bordered, centred base style and adds a near-white fill.
-            var createCellStyle = CreateCellStyle(workbook);
-            createCellStyle.FillForegroundColor = 0;
-            createCellStyle.FillPattern = FillPattern.SolidForeground;
-            ((XSSFColor)createCellStyle.FillForegroundColorColor).SetRgb(new byte[] { 250, 250, 250 });
-            return createCellStyle;
+            var cellStyle = CreateCellStyle(workbook);
+            cellStyle.FillForegroundColor = 0;
+            cellStyle.FillPattern = FillPattern.SolidForeground;
+            ((XSSFColor)cellStyle.FillForegroundColorColor).SetRgb(new byte[] { 250, 250, 250 });
+            return cellStyle;
         }
 
         private static ICellStyle CreateGrayDataCellStyle(IWorkbook workbook)
         {
-            var createCellStyle = CreateCellStyle(workbook);
-            createCellStyle.FillForegroundColor = 0;
-            createCellStyle.FillPattern = FillPattern.SolidForeground;
-            ((XSSFColor)createCellStyle.FillForegroundColorColor).SetRgb(new byte[] { 225, 225, 225 });
-            return createCellStyle;
+            var cellStyle = CreateCellStyle(workbook);
+            cellStyle.FillForegroundColor = 0;
+            cellStyle.FillPattern = FillPattern.SolidForeground;
+            ((XSSFColor)cellStyle.FillForegroundColorColor).SetRgb(new byte[] { 225, 225, 225 });
+            return cellStyle;
         }
 
         private static ICellStyle CreateRedDataCellStyle(IWorkbook workbook)
         {
-            var createCellStyle = CreateCellStyle(workbook);
-            createCellStyle.FillForegroundColor = IndexedColors.Red.Index;
-            createCellStyle.FillPattern = FillPattern.SolidForeground;
-            return createCellStyle;
+            var cellStyle = CreateCellStyle(workbook);
+            cellStyle.FillForegroundColor = IndexedColors.Red.Index;
+            cellStyle.FillPattern = FillPattern.SolidForeground;
+            return cellStyle;
         }
 
         private static ICellStyle CreateGreenDataCellStyle(IWorkbook workbook)
         {
-            var createCellStyle = CreateCellStyle(workbook);
-            createCellStyle.FillForegroundColor = IndexedColors.LightGreen.Index;
-            createCellStyle.FillPattern = FillPattern.SolidForeground;
-            return createCellStyle;
+            var cellStyle = CreateCellStyle(workbook);
+            cellStyle.FillForegroundColor = IndexedColors.LightGreen.Index;
+            cellStyle.FillPattern = FillPattern.SolidForeground;
+            return cellStyle;
         }
 
         private static ICellStyle CreateCellStyle(IWorkbook workbook)
